@@ -14,17 +14,17 @@ namespace App.Navigation
     {
         /// <summary>
         /// Appends one resource string per page that has a view, in the order the outer collection
-        /// yields the pages; pages without an entry in pageViews add nothing.
+        /// yields the pages; pages without an entry in pageViewMap add nothing.
         /// </summary>
         public string BuildPageStateText()
         {
             string text = string.Empty;
 
             // With no view map the result is the empty string rather than null.
-            if (pageViews != null) {
+            if (pageViewMap != null) {
                 foreach (KryptonPage page in (TypedCollection<KryptonPage>)EC0YejDVZ42tAnw4aJl(fYv1pqfTGi())) {
-                    if (((Dictionary<KryptonPage, PageView>)pageViews).ContainsKey(page)) {
-                        text += siGlb09WLTxt2gE6RgM(((Dictionary<KryptonPage, PageView>)pageViews)[page])
+                    if (((Dictionary<KryptonPage, PageView>)pageViewMap).ContainsKey(page)) {
+                        text += siGlb09WLTxt2gE6RgM(((Dictionary<KryptonPage, PageView>)pageViewMap)[page])
                             ? ResourceKeys.ljUAqi80Wh(312)
                             : ResourceKeys.ljUAqi80Wh(306);
                     }
