@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Navigator;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -71,6 +74,33 @@ namespace QuateNor.Tests
             Assert.False(remind.Update(new Model.Tb_Remind { ID = 42, SName = "无" }));
             Assert.False(remind.Delete(42));
             Assert.Equal(0, remind.GetMaxId());
+        }
+
+        [Fact]
+        public void FrmMainOpensOnAFreshDatabaseAndListsTheStores()
+        {
+            WebTests.KeepProgramConfiguration();
+            new BLL.Tb_Remind().Add(new Model.Tb_Remind { SName = "书名" });
+            new BLL.Tb_ReadRecord().Add(new Model.Tb_ReadRecord { Title = "第一章" });
+            using (FrmMain form = new FrmMain())
+            {
+                form.Show();
+                KryptonNavigator navigator = form.Controls.OfType<KryptonNavigator>().Single();
+                Assert.Equal(new[] { "提醒", "收藏", "阅读记录" }, navigator.Pages.Select(page => page.Text));
+                DataGridView[] grids = navigator.Pages.Select(page => page.Controls.OfType<DataGridView>().Single()).ToArray();
+                Assert.Equal("书名", grids[0].Rows[0].Cells["SName"].Value);
+                Assert.Equal(0, grids[1].Rows.Count);
+                Assert.Equal("第一章", grids[2].Rows[0].Cells["Title"].Value);
+            }
+        }
+
+        [Fact]
+        public void FontcbxGivesTheColourWithoutItsLabel()
+        {
+            Fontcbx box = new Fontcbx();
+            Assert.False(box.SelectColor.IsKnownColor);
+            box.SelectedItem = "Red红色";
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), box.SelectColor.ToArgb());
         }
     }
 }

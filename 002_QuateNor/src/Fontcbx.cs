@@ -49,6 +49,7 @@ namespace QuateNor
             this.DrawMode = DrawMode.OwnerDrawVariable;
             this.DropDownStyle = ComboBoxStyle.DropDownList;
             this.Items.Clear();
+            this.Items.AddRange(new object[] { "White白色", "Red红色", "Yellow黄色", "LightGreen绿色", "Gray灰色" });
         }
         /// <summary>
         /// 打开列表时绘制样式
@@ -93,10 +94,10 @@ namespace QuateNor
         /// 选中的英文颜色
         /// </summary>
         public Color SelectColor {
-            // The whole displayed text goes to Color.FromName here, unlike OnDrawItem, which
-            // strips the last two characters first; an unknown name gives a colour with all
-            // components zero rather than an exception.
-            get { return Color.FromName(this.Text); }
+            // As in OnDrawItem, the name is the text without its two-character label. With nothing
+            // picked the text is empty, and Color.FromName gives a colour with all components zero
+            // rather than an exception.
+            get { return Color.FromName(this.Text.Length < 2 ? this.Text : this.Text.Substring(0, this.Text.Length - 2)); }
         }
     }
 }
