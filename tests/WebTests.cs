@@ -11,7 +11,7 @@ namespace QuateNor.Tests
 {
     public class WebTests
     {
-        private const string Page = "<html><body><div id=\"list\"><a href=\"1.html\">一</a><a href=\"/b/2.html\">二</a>"
+        private const string Page = "<html><body><div id=\"list\"><a name=\"top\"></a><a href=\"1.html\">一</a><a href=\"/b/2.html\">二</a>"
             + "<a href=\"http://example.com/3.html\">三</a></div><div id=\"content\"><p>正文</p></div></body></html>";
 
         /// <summary>
@@ -53,8 +53,7 @@ namespace QuateNor.Tests
                     Assert.Equal(3, links.Rows.Count);
                     Assert.Equal("一", links.Rows[0]["Title"]);
                     Assert.Equal("http://localhost:8093/book/1.html", links.Rows[0]["Url"]);
-                    // localhost has none of the known suffixes, so a root-relative link stays a bare path.
-                    Assert.Equal("/b/2.html", links.Rows[1]["Url"]);
+                    Assert.Equal("http://localhost:8093/b/2.html", links.Rows[1]["Url"]);
                     Assert.Equal("http://example.com/3.html", links.Rows[2]["Url"]);
                 }
                 Assert.Equal("<p>正文</p>", analysis.HtmlStr("http://localhost:8093/book/1.html", Encoding.UTF8, "content", 0));

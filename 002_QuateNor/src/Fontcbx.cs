@@ -67,8 +67,8 @@ namespace QuateNor
                 // Each item is expected to end in a two-character label after the colour name; the
                 // name is everything before the last two characters, and an item shorter than two
                 // characters throws here.
-                System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromName(clrName.Substring(0, clrName.Length - 2)));
-                System.Drawing.Font font = new System.Drawing.Font("宋体", 9.0f);
+                using System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromName(clrName.Substring(0, clrName.Length - 2)));
+                using System.Drawing.Font font = new System.Drawing.Font("宋体", 9.0f);
 
                 System.Drawing.Rectangle r = e.Bounds;
                 // Shrinking the bounds by 2 pixels on each side keeps the swatch and its border

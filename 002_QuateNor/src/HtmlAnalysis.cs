@@ -43,13 +43,12 @@ namespace QuateNor
                 if (UrlNode != null)
                 {
                     // GetClass is an XPath relative to the container that picks the link elements;
-                    // each must carry an href, or the lookup throws and the whole result becomes
-                    // null.
+                    // one without an href, such as an anchor, is skipped.
                     HtmlNodeCollection nodeAxx = UrlNode.SelectNodes(GetClass);
                     for (int i = 0; i < nodeAxx.Count; i++)
                     {
                         HtmlNode nodeItem = nodeAxx[i];
-                        if (string.IsNullOrEmpty(nodeItem.OuterHtml) == false)
+                        if (string.IsNullOrEmpty(nodeItem.OuterHtml) == false && nodeItem.Attributes["href"] != null)
                         {
                             string title = nodeItem.InnerText;
                             HtmlAttributeCollection hac = nodeItem.Attributes;
@@ -58,29 +57,13 @@ namespace QuateNor
                             {
                                 if (val.StartsWith("/"))
                                 {
-                                    string bace = "";
-                                    if (url.Contains(".com.cn"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".com.cn") + 7);
-                                    }
-                                    else if (url.Contains(".com"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".com") + 4);
-                                    }
-                                    else if(url.Contains(".net"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".net") + 4);
-                                    }else if(url.Contains(".cn"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".cn") + 3);
-                                    }
-                                    // When no suffix matches, the root stays empty and the link is
-                                    // left as a bare path.
+                                    // The site root is the page address's scheme, host and port.
+                                    string bace = new Uri(url).GetLeftPart(UriPartial.Authority);
                                     val = bace + val;
                                 }
                                 else
                                 {
-                                    val = url.Substring(0, url.LastIndexOf("/")) + "/" + hac["href"].Value;
+                                    val = new Uri(new Uri(url), ".").ToString() + hac["href"].Value;
                                 }
                             }
                             datatable.Rows.Add(new object[] { title, val });
@@ -126,7 +109,7 @@ namespace QuateNor
                     for (int i = 0; i < nodeAxx.Count; i++)
                     {
                         HtmlNode nodeItem = nodeAxx[i];
-                        if (string.IsNullOrEmpty(nodeItem.OuterHtml) == false)
+                        if (string.IsNullOrEmpty(nodeItem.OuterHtml) == false && nodeItem.Attributes["href"] != null)
                         {
                             string title = nodeItem.InnerText;
                             HtmlAttributeCollection hac = nodeItem.Attributes;
@@ -135,28 +118,13 @@ namespace QuateNor
                             {
                                 if (val.StartsWith("/"))
                                 {
-                                    string bace = "";
-                                    if (url.Contains(".com.cn"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".com.cn") + 7);
-                                    }
-                                    else if (url.Contains(".com"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".com") + 4);
-                                    }
-                                    else if (url.Contains(".net"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".net") + 4);
-                                    }
-                                    else if (url.Contains(".cn"))
-                                    {
-                                        bace = url.Substring(0, url.IndexOf(".cn") + 3);
-                                    }
+                                    // The site root is the page address's scheme, host and port.
+                                    string bace = new Uri(url).GetLeftPart(UriPartial.Authority);
                                     val = bace + val;
                                 }
                                 else
                                 {
-                                    val = url.Substring(0, url.LastIndexOf("/")) + "/" + hac["href"].Value;
+                                    val = new Uri(new Uri(url), ".").ToString() + hac["href"].Value;
                                 }
                             }
                             datatable.Rows.Add(new object[] { title, val });
@@ -230,13 +198,12 @@ namespace QuateNor
         {
             try
             {
-                WebClient TheWebClient = new WebClient();
+                using WebClient TheWebClient = new WebClient();
                 // The current Windows user's credentials are sent, for servers that ask for
                 // authentication.
                 TheWebClient.Credentials = CredentialCache.DefaultCredentials;//获取或设置用于对向 
                 //Internet 资源的请求进行身份验证的网络凭据。 
                 Byte[] pageData = TheWebClient.DownloadData(url);
-                TheWebClient.Dispose();
                 // The bytes are decoded with the caller's encoding; the charset the server
                 // declares is not used, so a wrong choice produces garbled text rather than an
                 // error.
