@@ -4,7 +4,6 @@ namespace App.Navigation
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
-    using System.Windows.Forms;
 
     using ComponentFactory.Krypton.Toolkit;
 
@@ -18,49 +17,22 @@ namespace App.Navigation
         private ViewBase leadingViews = new ViewBase();
         private ViewBase trailingViews = new ViewBase();
         // Whether the navigator has focus.
-        internal bool rfLHiV51N2;
+        internal bool _hasFocus;
         // The action that ModeAppropriateAction stands for.
-        private readonly DirectionButtonAction vOBHk8q5Ew = DirectionButtonAction.SelectPage;
+        private readonly DirectionButtonAction _modeAppropriateAction = DirectionButtonAction.SelectPage;
         // The root of the views, hidden while the navigator is disabled.
-        private ViewBase L2LHxTiSPF;
+        private ViewBase _viewRoot;
 
         protected NavigatorFocusHandler(KryptonNavigator navigator) : base(navigator)
         {
         }
 
-        private KryptonNavigator fYv1pqfTGi() { return Navigator; }
-
-        // No element may take focus when the navigator itself can't.
-        private bool TUOH1BGOHg() { return !CanFocus; }
+        // The page of a PageGroup or PageHost: that of the PageView it holds.
+        private static KryptonPage PageOf(ViewBase place) { return ((PageView)place.First()).Page; }
 
         internal void AttachGlobalEvents() { Navigator.EnabledChanged += OnNavigatorStateChanged; }
 
         internal void DetachGlobalEvents() { Navigator.EnabledChanged -= OnNavigatorStateChanged; }
-
-        private static bool siGlb09WLTxt2gE6RgM(object view) { return ((ViewBase)view).Visible; }
-
-        private static object EC0YejDVZ42tAnw4aJl(object navigator) { return ((KryptonNavigator)navigator).Pages; }
-
-        private static object As8R7sDCDSvu9mHtQMy(object view) { return ((ViewBase)view).Parent; }
-
-        private static void q6DrSADULU9aDwEfnlU(object handler) { ((NavigatorFocusHandler)handler).Navigator.PerformNeedPaint(false); }
-
-        private static object aD9t19DJw4JDRvNxwvE(object navigator) { return ((KryptonNavigator)navigator).SelectedPage; }
-
-        private static void Wt3A4RDzJiAZIiIP4GQ(object handler, object page) { ((NavigatorFocusHandler)handler).PageVisibleStateChanged((KryptonPage)page); }
-
-        private static bool eZcN6ADw7nk1ZXVgQYs(object page) { return ((KryptonPage)page).LastVisibleSet; }
-
-        private static bool JXhPPBDKSnODQiTWXvc(object page) { return ((KryptonPage)page).Enabled; }
-
-        // The page of a PageGroup or PageHost: that of the PageView it holds.
-        private static object OrNsbeDn9qiIw3DQJSI(object place) { return ((PageView)((ViewBase)place).First()).Page; }
-
-        private static DirectionButtonAction HjfGvYRof8slMt0W9Yn(DirectionButtonAction stored, DirectionButtonAction action) { return (action == DirectionButtonAction.ModeAppropriateAction) ? stored : action; }
-
-        private static void luoJwnDAaJsxMa70jSN(object view, bool visible) { ((ViewBase)view).Visible = visible; }
-
-        private static bool BdLpOvDdlyxU7e065bh(object navigator) { return !((Control)navigator).Enabled; }
 
         /// <summary>
         /// Makes a view for each page, places them above and below the selected page's area, and lays
@@ -72,12 +44,12 @@ namespace App.Navigation
             pageViewMap = new Dictionary<KryptonPage, PageView>();
             leadingViews = new ViewBase();
             trailingViews = new ViewBase();
-            L2LHxTiSPF = new ViewBase();
-            L2LHxTiSPF.Add(leadingViews);
-            L2LHxTiSPF.Add(trailingViews);
+            _viewRoot = new ViewBase();
+            _viewRoot.Add(leadingViews);
+            _viewRoot.Add(trailingViews);
             OnNavigatorStateChanged(this, EventArgs.Empty);
 
-            KryptonNavigator navigator = fYv1pqfTGi();
+            KryptonNavigator navigator = Navigator;
             for (int i = 0; i < navigator.Pages.Count; i++) {
                 KryptonPage page = navigator.Pages[i];
                 PageView view = new PageView(this, page);
@@ -103,7 +75,7 @@ namespace App.Navigation
             if ((navigator.SelectedPage != null) && (navigator.SelectedPage.Parent == navigator)) {
                 navigator.SelectedPage.Bounds = new Rectangle(area.Left, top, area.Width, Math.Max(0, bottom - top));
             }
-            navigator.ViewRoot = L2LHxTiSPF;
+            navigator.ViewRoot = _viewRoot;
         }
 
         /// <summary>
@@ -186,7 +158,7 @@ namespace App.Navigation
 
         public override bool Focused
         {
-            get { return _handler.rfLHiV51N2 && (Page == Page._navigator.SelectedPage); }
+            get { return _handler._hasFocus && (Page == Page._navigator.SelectedPage); }
         }
     }
 
@@ -213,6 +185,6 @@ namespace App.Navigation
     /// </summary>
     internal static class ResourceKeys
     {
-        internal static string ljUAqi80Wh(int key) { return "#" + key; }
+        internal static string GetString(int key) { return "#" + key; }
     }
 }

@@ -22,11 +22,11 @@ namespace App.Navigation
 
             // With no view map the result is the empty string rather than null.
             if (pageViewMap != null) {
-                foreach (KryptonPage page in (TypedCollection<KryptonPage>)EC0YejDVZ42tAnw4aJl(fYv1pqfTGi())) {
-                    if (((Dictionary<KryptonPage, PageView>)pageViewMap).ContainsKey(page)) {
-                        text += siGlb09WLTxt2gE6RgM(((Dictionary<KryptonPage, PageView>)pageViewMap)[page])
-                            ? ResourceKeys.ljUAqi80Wh(312)
-                            : ResourceKeys.ljUAqi80Wh(306);
+                foreach (KryptonPage page in Navigator.Pages) {
+                    if (pageViewMap.ContainsKey(page)) {
+                        text += pageViewMap[page].Visible
+                            ? ResourceKeys.GetString(312)
+                            : ResourceKeys.GetString(306);
                     }
                 }
             }
@@ -40,8 +40,8 @@ namespace App.Navigation
         /// </summary>
         private PageView FindFirstShownView()
         {
-            foreach (PageView view in ((Dictionary<KryptonPage, PageView>)pageViewMap).Values) {
-                if (siGlb09WLTxt2gE6RgM(view)) {
+            foreach (PageView view in pageViewMap.Values) {
+                if (view.Visible) {
                     return view;
                 }
             }
@@ -52,7 +52,7 @@ namespace App.Navigation
         public override bool GiveNavigatorFocus(ViewBase view)
         {
             // When this check holds, no element may take focus, whatever was clicked.
-            if (TUOH1BGOHg()) {
+            if (!CanFocus) {
                 return false;
             }
 
@@ -63,7 +63,7 @@ namespace App.Navigation
                     return true;
                 }
 
-                view = (ViewBase)As8R7sDCDSvu9mHtQMy(view);
+                view = view.Parent;
             }
 
             return false;
@@ -72,11 +72,11 @@ namespace App.Navigation
         public override void GotFocus()
         {
             // The flag is set before the state update so that the update sees the new focus value.
-            rfLHiV51N2 = true;
-            q6DrSADULU9aDwEfnlU(this);
+            _hasFocus = true;
+            Navigator.PerformNeedPaint(false);
 
-            if (aD9t19DJw4JDRvNxwvE(fYv1pqfTGi()) != null) {
-                Wt3A4RDzJiAZIiIP4GQ(this, aD9t19DJw4JDRvNxwvE(fYv1pqfTGi()));
+            if (Navigator.SelectedPage != null) {
+                PageVisibleStateChanged(Navigator.SelectedPage);
             }
         }
 
@@ -84,26 +84,26 @@ namespace App.Navigation
         {
             // Trailing hosts are searched before leading groups, each from the end backwards, so
             // the last qualifying trailing page wins.
-            foreach (ViewBase view in ((ViewBase)trailingViews).Reverse()) {
+            foreach (ViewBase view in trailingViews.Reverse()) {
                 if (view is PageHost) {
                     PageHost host = (PageHost)view;
 
-                    if (siGlb09WLTxt2gE6RgM(host)
-                        && eZcN6ADw7nk1ZXVgQYs(OrNsbeDn9qiIw3DQJSI(host))
-                        && JXhPPBDKSnODQiTWXvc(OrNsbeDn9qiIw3DQJSI(host))) {
-                        return (KryptonPage)OrNsbeDn9qiIw3DQJSI(host);
+                    if (host.Visible
+                        && PageOf(host).LastVisibleSet
+                        && PageOf(host).Enabled) {
+                        return PageOf(host);
                     }
                 }
             }
 
-            foreach (ViewBase view in ((ViewBase)leadingViews).Reverse()) {
+            foreach (ViewBase view in leadingViews.Reverse()) {
                 if (view is PageGroup) {
                     PageGroup group = (PageGroup)view;
 
-                    if (siGlb09WLTxt2gE6RgM(group)
-                        && eZcN6ADw7nk1ZXVgQYs(OrNsbeDn9qiIw3DQJSI(group))
-                        && JXhPPBDKSnODQiTWXvc(OrNsbeDn9qiIw3DQJSI(group))) {
-                        return (KryptonPage)OrNsbeDn9qiIw3DQJSI(group);
+                    if (group.Visible
+                        && PageOf(group).LastVisibleSet
+                        && PageOf(group).Enabled) {
+                        return PageOf(group);
                     }
                 }
             }
@@ -113,15 +113,15 @@ namespace App.Navigation
 
         public override void LostFocus()
         {
-            rfLHiV51N2 = false;
-            q6DrSADULU9aDwEfnlU(this);
+            _hasFocus = false;
+            Navigator.PerformNeedPaint(false);
         }
 
         public override ButtonEnabled NextActionEnabled(DirectionButtonAction action)
         {
             // The action is mapped through the stored value before the base class decides, so the
             // base sees the translated action.
-            action = HjfGvYRof8slMt0W9Yn(vOBHk8q5Ew, action);
+            action = (action == DirectionButtonAction.ModeAppropriateAction) ? _modeAppropriateAction : action;
 
             return base.NextActionEnabled(action);
         }
@@ -135,37 +135,37 @@ namespace App.Navigation
         {
             bool found = false;
 
-            foreach (ViewBase view in (ViewBase)leadingViews) {
+            foreach (ViewBase view in leadingViews) {
                 if (view is PageGroup) {
                     PageGroup group = (PageGroup)view;
 
-                    if (siGlb09WLTxt2gE6RgM(group)) {
+                    if (group.Visible) {
                         if (found) {
-                            if (eZcN6ADw7nk1ZXVgQYs(OrNsbeDn9qiIw3DQJSI(group))
-                                && JXhPPBDKSnODQiTWXvc(OrNsbeDn9qiIw3DQJSI(group))) {
-                                return (KryptonPage)OrNsbeDn9qiIw3DQJSI(group);
+                            if (PageOf(group).LastVisibleSet
+                                && PageOf(group).Enabled) {
+                                return PageOf(group);
                             }
                         } else {
                             // Once found is true it stays true, so the match may be a group and
                             // the next page a host.
-                            found = OrNsbeDn9qiIw3DQJSI(group) == (object)page;
+                            found = PageOf(group) == page;
                         }
                     }
                 }
             }
 
-            foreach (ViewBase view in (ViewBase)trailingViews) {
+            foreach (ViewBase view in trailingViews) {
                 if (view is PageHost) {
                     PageHost host = (PageHost)view;
 
-                    if (siGlb09WLTxt2gE6RgM(host)) {
+                    if (host.Visible) {
                         if (found) {
-                            if (eZcN6ADw7nk1ZXVgQYs(OrNsbeDn9qiIw3DQJSI(host))
-                                && JXhPPBDKSnODQiTWXvc(OrNsbeDn9qiIw3DQJSI(host))) {
-                                return (KryptonPage)OrNsbeDn9qiIw3DQJSI(host);
+                            if (PageOf(host).LastVisibleSet
+                                && PageOf(host).Enabled) {
+                                return PageOf(host);
                             }
                         } else {
-                            found = OrNsbeDn9qiIw3DQJSI(host) == (object)page;
+                            found = PageOf(host) == page;
                         }
                     }
                 }
@@ -176,7 +176,7 @@ namespace App.Navigation
 
         private void OnNavigatorStateChanged(object sender, EventArgs e)
         {
-            luoJwnDAaJsxMa70jSN(L2LHxTiSPF, !BdLpOvDdlyxU7e065bh(fYv1pqfTGi()));
+            _viewRoot.Visible = Navigator.Enabled;
         }
     }
 }
