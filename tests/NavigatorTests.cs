@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using App.Navigation;
 using ComponentFactory.Krypton.Toolkit;
-using Licensing;
 using Navigator;
 using Xunit;
 
@@ -39,9 +38,9 @@ namespace QuateNor.Tests
             form.Dispose();
         }
 
-        private LicenceGuard Builder
+        private NavigatorFocusHandler Builder
         {
-            get { return (LicenceGuard)typeof(KryptonNavigator).GetField("zE1pDrdpxZ", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigator); }
+            get { return (NavigatorFocusHandler)typeof(KryptonNavigator).GetField("_viewBuilder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigator); }
         }
 
         private static object Call(object target, string name, params object[] args)
@@ -115,7 +114,7 @@ namespace QuateNor.Tests
         [Fact]
         public void TheBuilderGivesFocusToPageViewsAndReportsTheirState()
         {
-            LicenceGuard builder = Builder;
+            NavigatorFocusHandler builder = Builder;
             Assert.True(builder.GiveNavigatorFocus(ViewOf(pages[1])));
             Assert.False(builder.GiveNavigatorFocus(ViewOf(pages[1]).Parent));
             builder.GotFocus();
@@ -130,8 +129,7 @@ namespace QuateNor.Tests
             Assert.Equal(ButtonEnabled.False, builder.NextActionEnabled(DirectionButtonAction.SelectPage));
 
             pages[1].Visible = false;
-            NavigatorFocusHandler handler = (NavigatorFocusHandler)builder;
-            Assert.Equal("#312#306#312#312", handler.BuildPageStateText());
+            Assert.Equal("#312#306#312#312", builder.BuildPageStateText());
         }
 
         [Fact]

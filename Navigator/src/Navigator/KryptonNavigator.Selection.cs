@@ -3,36 +3,32 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using App.Navigation;
-using Licensing;
 
 namespace Navigator {
     public partial class KryptonNavigator {
         // Control.Select(directed, forward), which is protected; ProcessControlFocus calls it on containers.
-        private static readonly MethodInfo iBBpBGtHun = typeof(Control).GetMethod("Select", BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(Boolean), typeof(Boolean) }, null);
+        private static readonly MethodInfo _selectMethod = typeof(Control).GetMethod("Select", BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(Boolean), typeof(Boolean) }, null);
 
         private readonly KryptonPageCollection _pages;
-        // The view builder; qMhp2pwJjI is the same builder, seen as the one that attaches the global events.
-        private readonly LicenceGuard zE1pDrdpxZ;
-        private readonly NavigatorFocusHandler qMhp2pwJjI;
+        // The view builder, which also attaches the global events.
+        private readonly NavigatorFocusHandler _viewBuilder;
         // The selected page.
-        private KryptonPage JHApPA2WiP;
+        private KryptonPage _selectedPage;
         // True while SetAllPagesVisible changes the pages.
-        private Boolean VJSpaorJ6c;
+        private Boolean _pageChangeSuspended;
         private VisualPopupPage _popupPage;
-        private readonly PopupPages V57pJXPway = new PopupPages();
-        private readonly PalettePageRedirect p9GpvhSE32 = new PalettePageRedirect(), uX1pbLqfvK = new PalettePageRedirect(),
-            AaBpCvjkdK = new PalettePageRedirect(), AOkpV25jSP = new PalettePageRedirect(), JFVp61PuOS = new PalettePageRedirect(),
-            pqYpl183h4 = new PalettePageRedirect(), ykvpOLF434 = new PalettePageRedirect(), zkcpyhNUs9 = new PalettePageRedirect(),
-            DuwpcFmEif = new PalettePageRedirect();
+        private readonly PopupPages _popupPages = new PopupPages();
+        private readonly PalettePageRedirect _bar = new PalettePageRedirect(), _button = new PalettePageRedirect(),
+            _group = new PalettePageRedirect(), _header = new PalettePageRedirect(), _outlook = new PalettePageRedirect(),
+            _redirect = new PalettePageRedirect(), _panel = new PalettePageRedirect(), _stack = new PalettePageRedirect(),
+            _toolTips = new PalettePageRedirect();
         private readonly PalettePageRedirect _stateCommon = new PalettePageRedirect(), _stateDisabled = new PalettePageRedirect(),
-            _stateNormal = new PalettePageRedirect(), mwEpUopEg9 = new PalettePageRedirect(), VW1pw3h8KR = new PalettePageRedirect(),
-            odBpdfeGHP = new PalettePageRedirect();
+            _stateNormal = new PalettePageRedirect(), _statePressed = new PalettePageRedirect(), _stateSelected = new PalettePageRedirect(),
+            _stateTracking = new PalettePageRedirect();
 
         public KryptonNavigator() {
             _pages = new KryptonPageCollection(this);
-            NavigatorViewBuilder builder = new NavigatorViewBuilder(this);
-            zE1pDrdpxZ = builder;
-            qMhp2pwJjI = builder;
+            _viewBuilder = new NavigatorViewBuilder(this);
             AllowTabSelect = true;
         }
 
@@ -49,7 +45,7 @@ namespace Navigator {
 
         public NavigatorMode NavigatorMode { get; set; }
 
-        public PopupPages PopupPages { get { return V57pJXPway; } }
+        public PopupPages PopupPages { get { return _popupPages; } }
 
         /// <summary>
         /// Whether showing and hiding all pages also moves the selection.
@@ -60,9 +56,9 @@ namespace Navigator {
         /// The selected page; a Selecting handler may veto a new one.
         /// </summary>
         public KryptonPage SelectedPage {
-            get { return JHApPA2WiP; }
+            get { return _selectedPage; }
             set {
-                if (value == JHApPA2WiP) {
+                if (value == _selectedPage) {
                     return;
                 }
 
@@ -74,10 +70,10 @@ namespace Navigator {
                     }
                 }
 
-                if (JHApPA2WiP != null) {
-                    OnDeselected(new KryptonPageEventArgs(JHApPA2WiP, SelectedIndex));
+                if (_selectedPage != null) {
+                    OnDeselected(new KryptonPageEventArgs(_selectedPage, SelectedIndex));
                 }
-                JHApPA2WiP = value;
+                _selectedPage = value;
                 if (value != null) {
                     OnSelected(new KryptonPageEventArgs(value, SelectedIndex));
                 }
@@ -87,7 +83,7 @@ namespace Navigator {
             }
         }
 
-        public Int32 SelectedIndex { get { return Pages.IndexOf(JHApPA2WiP); } }
+        public Int32 SelectedIndex { get { return Pages.IndexOf(_selectedPage); } }
 
         public void HideAllPages() { this.SetAllPagesVisible(false, null); }
 
@@ -122,7 +118,7 @@ namespace Navigator {
 
         internal void OnPageVisibleChanged(KryptonPage page) {
             // SetAllPagesVisible handles the pages it changes itself.
-            if (VJSpaorJ6c) {
+            if (_pageChangeSuspended) {
                 return;
             }
 
@@ -164,7 +160,7 @@ namespace Navigator {
             }
         }
 
-        private Boolean IsPageChangeSuspended() { return VJSpaorJ6c; }
+        private Boolean IsPageChangeSuspended() { return _pageChangeSuspended; }
 
         private void DismissPopups() {
             if (_popupPage != null) {
@@ -195,18 +191,18 @@ namespace Navigator {
         private Boolean IsFocusExcluded(Control control) { return control is KryptonPage; }
 
         protected override void OnLayout(LayoutEventArgs levent) {
-            zE1pDrdpxZ.PageVisibleStateChanged(SelectedPage);
+            _viewBuilder.PageVisibleStateChanged(SelectedPage);
             base.OnLayout(levent);
         }
 
         protected override void OnGotFocus(EventArgs e) {
             base.OnGotFocus(e);
-            zE1pDrdpxZ.GotFocus();
+            _viewBuilder.GotFocus();
         }
 
         protected override void OnLostFocus(EventArgs e) {
             base.OnLostFocus(e);
-            zE1pDrdpxZ.LostFocus();
+            _viewBuilder.LostFocus();
         }
 
         /// <summary>
@@ -221,9 +217,9 @@ namespace Navigator {
                     }
                     break;
                 case Keys.Tab | Keys.Control:
-                    return zE1pDrdpxZ.SelectNextPage(SelectedPage, true, true);
+                    return _viewBuilder.SelectNextPage(SelectedPage, true, true);
                 case Keys.Tab | Keys.Control | Keys.Shift:
-                    return zE1pDrdpxZ.SelectPreviousPage(SelectedPage, true, true);
+                    return _viewBuilder.SelectPreviousPage(SelectedPage, true, true);
             }
             return base.ProcessDialogKey(keyData);
         }

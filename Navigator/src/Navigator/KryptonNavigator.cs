@@ -3,12 +3,10 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 
 namespace Navigator {
     public partial class KryptonNavigator : ComponentFactory.Krypton.Toolkit.VisualSimple, IDragTargetProvider {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MoveSelectionFromPage(KryptonPage page) {
             OnDeselected(new KryptonPageEventArgs(page, Pages.IndexOf(page)));
 
@@ -61,7 +59,7 @@ namespace Navigator {
                 newPage = firstEnabled ?? firstDisabled;
             }
 
-            JHApPA2WiP = newPage;
+            _selectedPage = newPage;
             // Selected is raised only when a page ended up selected, but SelectedPageChanged is
             // always raised.
             if (SelectedPage != null) {
@@ -69,11 +67,8 @@ namespace Navigator {
             }
             OnSelectedPageChanged(System.EventArgs.Empty);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Boolean SelectNextPage(Boolean wrap) { return zE1pDrdpxZ.SelectNextPage(wrap); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Boolean SelectNextPage(KryptonPage page, Boolean wrap) { return zE1pDrdpxZ.SelectNextPage(page, wrap, false); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Boolean SelectNextPage(Boolean wrap) { return _viewBuilder.SelectNextPage(wrap); }
+        public Boolean SelectNextPage(KryptonPage page, Boolean wrap) { return _viewBuilder.SelectNextPage(page, wrap, false); }
         internal Boolean ProcessControlFocus(Boolean forward, Boolean withinPage) {
             Control start = FindFocusedControl();
             if (start == null) {
@@ -109,18 +104,18 @@ namespace Navigator {
                         return false;
                     }
                     wrapped = true;
-                } else if ((next != this) || zE1pDrdpxZ.CanFocus) {
+                } else if ((next != this) || _viewBuilder.CanFocus) {
                     Boolean insideNavigator = this.Contains(next);
                     // Controls inside the navigator qualify only when they sit on the selected
                     // page and page focus is not disabled.
                     if (!IsFocusExcluded(next) &&
-                        (!insideNavigator || (!zE1pDrdpxZ.DisablesPageFocus && (SelectedPage != null) && SelectedPage.Contains(next))) &&
+                        (!insideNavigator || (!_viewBuilder.DisablesPageFocus && (SelectedPage != null) && SelectedPage.Contains(next))) &&
                         next.CanSelect && next.TabStop) {
                         if (next is ContainerControl) {
                             // A container that holds the starting control is passed over, so focus
                             // does not land back where it started.
                             if (!next.Contains(start)) {
-                                iBBpBGtHun.Invoke(next, new object[] { true, forward });
+                                _selectMethod.Invoke(next, new object[] { true, forward });
                                 return true;
                             }
                         } else {
@@ -136,54 +131,33 @@ namespace Navigator {
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Boolean SelectPreviousPage(Boolean wrap) { return zE1pDrdpxZ.SelectPreviousPage(wrap); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Boolean SelectPreviousPage(KryptonPage page, Boolean wrap) { return zE1pDrdpxZ.SelectPreviousPage(page, wrap, false); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsBarModified() { return !p9GpvhSE32.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsButtonModified() { return !uX1pbLqfvK.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsGroupModified() { return !AaBpCvjkdK.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsHeaderModified() { return !AOkpV25jSP.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsOutlookModified() { return !JFVp61PuOS.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsRedirectModified() { return !pqYpl183h4.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsPanelModified() { return !ykvpOLF434.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsPopupPagesModified() { return !V57pJXPway.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsStackModified() { return !zkcpyhNUs9.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Boolean SelectPreviousPage(Boolean wrap) { return _viewBuilder.SelectPreviousPage(wrap); }
+        public Boolean SelectPreviousPage(KryptonPage page, Boolean wrap) { return _viewBuilder.SelectPreviousPage(page, wrap, false); }
+        private Boolean IsBarModified() { return !_bar.IsDefault; }
+        private Boolean IsButtonModified() { return !_button.IsDefault; }
+        private Boolean IsGroupModified() { return !_group.IsDefault; }
+        private Boolean IsHeaderModified() { return !_header.IsDefault; }
+        private Boolean IsOutlookModified() { return !_outlook.IsDefault; }
+        private Boolean IsRedirectModified() { return !_redirect.IsDefault; }
+        private Boolean IsPanelModified() { return !_panel.IsDefault; }
+        private Boolean IsPopupPagesModified() { return !_popupPages.IsDefault; }
+        private Boolean IsStackModified() { return !_stack.IsDefault; }
         private Boolean IsStateCommonModified() { return !_stateCommon.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Boolean IsStateDisabledModified() { return !_stateDisabled.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Boolean IsStateNormalModified() { return !_stateNormal.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsStatePressedModified() { return !mwEpUopEg9.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsStateSelectedModified() { return !VW1pw3h8KR.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsStateTrackingModified() { return !odBpdfeGHP.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private Boolean IsToolTipsModified() { return !DuwpcFmEif.IsDefault; }
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Boolean IsStatePressedModified() { return !_statePressed.IsDefault; }
+        private Boolean IsStateSelectedModified() { return !_stateSelected.IsDefault; }
+        private Boolean IsStateTrackingModified() { return !_stateTracking.IsDefault; }
+        private Boolean IsToolTipsModified() { return !_toolTips.IsDefault; }
         public void ShowAllPages() { this.SetAllPagesVisible(true, null); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowAllPages(Type excludeType) { this.SetAllPagesVisible(true, excludeType); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ShowPopupPage(KryptonPage page, ComponentFactory.Krypton.Toolkit.ViewBase element, EventHandler finishDelegate) {
             Boolean shown = false;
 
             if (!DesignMode && (page != null) && (element != null) &&
-                (V57pJXPway.AllowPopupPages != PopupPageAllow.Never)) {
+                (_popupPages.AllowPopupPages != PopupPageAllow.Never)) {
                 // With OnlyOutlookMiniMode, the popup appears only in OutlookMini mode.
-                if ((V57pJXPway.AllowPopupPages != PopupPageAllow.OnlyOutlookMiniMode) ||
+                if ((_popupPages.AllowPopupPages != PopupPageAllow.OnlyOutlookMiniMode) ||
                     (this.NavigatorMode == NavigatorMode.OutlookMini)) {
                     shown = true;
 
@@ -210,9 +184,8 @@ namespace Navigator {
                 finishDelegate(this, System.EventArgs.Empty);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetAllPagesVisible(Boolean visible, Type excludeType) {
-            if (IsDisposed || (zE1pDrdpxZ == null) || IsPageChangeSuspended()) {
+            if (IsDisposed || (_viewBuilder == null) || IsPageChangeSuspended()) {
                 return;
             }
 
@@ -227,7 +200,7 @@ namespace Navigator {
 
             // This flag is held true only while the pages change, and is cleared before any
             // selection events are raised.
-            VJSpaorJ6c = true;
+            _pageChangeSuspended = true;
             DismissPopups();
 
             foreach (KryptonPage page in Pages) {
@@ -235,11 +208,11 @@ namespace Navigator {
                 // still changed.
                 if ((excludeType == null) || (page.GetType() != excludeType)) {
                     page.Visible = visible;
-                    zE1pDrdpxZ.PageVisibleStateChanged(page);
+                    _viewBuilder.PageVisibleStateChanged(page);
                 }
             }
 
-            VJSpaorJ6c = false;
+            _pageChangeSuspended = false;
 
             if (AllowTabSelect) {
                 if (visible) {
@@ -248,7 +221,7 @@ namespace Navigator {
                     // Hiding every page leaves no selection, so the current page is deselected and
                     // the selection is cleared.
                     OnDeselected(new KryptonPageEventArgs(SelectedPage, SelectedIndex));
-                    JHApPA2WiP = null;
+                    _selectedPage = null;
                     OnSelectedPageChanged(System.EventArgs.Empty);
                 }
             }
@@ -256,13 +229,12 @@ namespace Navigator {
             UpdatePageStates();
             PerformNeedPaint(true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void UpdateGlobalEvents(Boolean attach) {
-            if (qMhp2pwJjI != null) {
+            if (_viewBuilder != null) {
                 if (attach) {
-                    qMhp2pwJjI.AttachGlobalEvents();
+                    _viewBuilder.AttachGlobalEvents();
                 } else {
-                    qMhp2pwJjI.DetachGlobalEvents();
+                    _viewBuilder.DetachGlobalEvents();
                 }
             }
 
