@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace NativeInterop;
@@ -60,7 +59,6 @@ internal class NativeMethods
 
 	internal const uint WsPopup = 2147483648u;
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static int HighWord(int c)
 	{
 		// The mask drops the sign bits copied down by the arithmetic shift, so the result is
@@ -68,7 +66,6 @@ internal class NativeMethods
 		return (c >> 16) & 0xFFFF;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static int GetSignedHighWord(IntPtr c)
 	{
 		uint num = (uint)((c.ToInt64() >> 16) & 0xFFFF);
@@ -81,13 +78,11 @@ internal class NativeMethods
 		return (int)(num - 65536);
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static int LowWord(int c)
 	{
 		return c & 0xFFFF;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static int GetSignedLowWord(IntPtr c)
 	{
 		// Only the low 16 bits are kept, so any upper part of a 64-bit pointer is ignored.
@@ -100,26 +95,26 @@ internal class NativeMethods
 	}
 
 	[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-	internal static extern IntPtr CreateCompatibleDC(IntPtr p0);
+	internal static extern IntPtr CreateCompatibleDC(IntPtr hdc);
 
 	[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-	internal static extern bool DeleteDC(IntPtr p0);
+	internal static extern bool DeleteDC(IntPtr hdc);
 
 	[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-	internal static extern IntPtr DeleteObject(IntPtr p0);
+	internal static extern IntPtr DeleteObject(IntPtr hObject);
 
 	[DllImport("user32.dll", CharSet = CharSet.Auto)]
-	internal static extern IntPtr GetDC(IntPtr p0);
+	internal static extern IntPtr GetDC(IntPtr hWnd);
 
 	[DllImport("user32.dll", CharSet = CharSet.Auto)]
-	internal static extern int ReleaseDC(IntPtr p0, IntPtr p1);
+	internal static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
 	[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-	internal static extern IntPtr SelectObject(IntPtr p0, IntPtr p1);
+	internal static extern IntPtr SelectObject(IntPtr hdc, IntPtr hObject);
 
 	[DllImport("user32.dll", CharSet = CharSet.Auto)]
-	internal static extern int ShowWindow(IntPtr p0, short p1);
+	internal static extern int ShowWindow(IntPtr hWnd, short nCmdShow);
 
 	[DllImport("user32.dll", CharSet = CharSet.Auto)]
-	internal static extern bool UpdateLayeredWindow(IntPtr p0, IntPtr p1, ref NativePoint p2, ref NativeSize p3, IntPtr p4, ref NativePoint p5, int p6, ref BlendFunction p7, int p8);
+	internal static extern bool UpdateLayeredWindow(IntPtr hWnd, IntPtr hdcDst, ref NativePoint pptDst, ref NativeSize psize, IntPtr hdcSrc, ref NativePoint pptSrc, int crKey, ref BlendFunction pblend, int dwFlags);
 }
