@@ -55,21 +55,4 @@ namespace Navigator
 			}
 		}
 	}
-
-	public partial class PopupPagePositionConverter
-	{
-		private readonly Pair[] _pairs = {
-			new Pair(PopupPagePosition.ModeAppropriate, "Mode Appropriate"),
-			new Pair(PopupPagePosition.FarTop, "Far Top"),
-			new Pair(PopupPagePosition.BelowNear, "Below Near") };
-	}
-
-	public partial class BarItemSizingConverter
-	{
-		private readonly Pair[] _pairs = {
-			new Pair(BarItemSizing.Individual, "Individual Sizing"),
-			new Pair(BarItemSizing.SameHeight, "All Same Height"),
-			new Pair(BarItemSizing.SameWidth, "All Same Width"),
-			new Pair(BarItemSizing.SameWidthAndHeight, "All Same Width & Height") };
-	}
 }
